@@ -284,6 +284,7 @@ public class BirdMovement : MonoBehaviour {
 
         yield return new WaitForSeconds(0.3f);
         if (!dead) {
+            dead = true;
             GameObject thecamera = GameObject.FindGameObjectWithTag("MainCamera");
             if(thecamera == null) {
                 Debug.LogError("No camera found in BirdMovement");
@@ -414,7 +415,6 @@ public class BirdMovement : MonoBehaviour {
             GoogleMobileAdsDemoScript script = thecamera.GetComponent<GoogleMobileAdsDemoScript>();
             StartCoroutine(WaitAndOpenAd(script));
         }
-        dead = true;
     }
     /// <summary>
     /// Pays out the score bonus. Only coins above 7 are animated, for example a score of 12 throws

@@ -103,7 +103,6 @@ public class ObstacleScript : MonoBehaviour {
                     sr.color = col;
                 }
             }
-			longShotChecked = true;
 		}
 		// Bonus sound plays once per brick on any collision while detonation is active, not only
 		// ammo hits.
