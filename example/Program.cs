@@ -98,6 +98,7 @@ public static class Program
 		if (go.GetComponent<Animator>() != null) text += " state=" + go.GetComponent<Animator>().state;
 		if (go.GetComponent<Image>() != null) text += " sprite=" + go.GetComponent<Image>().sprite;
 		if (go.GetComponent<SpriteRenderer>() != null) text += " color=" + go.GetComponent<SpriteRenderer>().color;
+		if (go.transform.parent != null) text += " parent=" + go.transform.parent.name;
 		Console.WriteLine(name + ": active=" + go.activeInHierarchy + " position=" + go.transform.position + text);
 	}
 }

@@ -162,6 +162,9 @@ public class RoundTests
 			Play.Until(() => BirdMovement.gameOver);
 			Play.Wait(2);
 			Assert.Equal(!bought, Play.Log.ToString().Contains("WERBUNG"));
+			Assert.False(Play.Find("DailyChallenge").activeInHierarchy);
+			Assert.False(Play.Find("Wow").activeInHierarchy);
+			Assert.False(Play.Find("HighScore").GetComponent<Animator>().enabled);
 		}
 	}
 }

@@ -59,15 +59,24 @@ public class ShootingTests
 		Assert.Equal(0.35f, Ball().transform.localScale.x, 3);
 		Assert.True(Ball().transform.GetChild(2).gameObject.activeSelf);
 
-		Play.Find("SwipeController").GetComponent<SwipeInput>().setPowerUpMode(SwipeInput.POWERUP_SPEEDBALL);
+		SwipeInput swipe = Play.Find("SwipeController").GetComponent<SwipeInput>();
+		swipe.setPowerUpMode(SwipeInput.POWERUP_SPEEDBALL);
 		Play.Tap(2, 0);
 		Assert.Equal(14f, Ball().GetComponent<Rigidbody2D>().velocity.y, 3);
-		Play.Find("SwipeController").GetComponent<SwipeInput>().setPowerUpMode(SwipeInput.POWERUP_DOUBLEBALL);
+		swipe.setPowerUpMode(SwipeInput.POWERUP_DOUBLEBALL);
 		Play.Tap(8, 0);
 		Assert.Equal(2, GameObject.Find("double_ammu(Clone)").GetComponentsInChildren<Rigidbody2D>().Count(b => b.velocity.y > 6));
 
+		swipe.setPowerUpMode(SwipeInput.POWERUP_FOLLOWBALL);
+		int rings = Play.Count("AimRing(Clone)");
+		Play.Press(1, 0);
+		Vector3 toBrick = (Play.Find("Brick").transform.position - new Vector3(1, 0, 0)).normalized * 7;
+		Assert.Equal(toBrick.x, Ball().GetComponent<Rigidbody2D>().velocity.x, 3);
+		Assert.Equal(rings, Play.Count("AimRing(Clone)"));
+		Play.Release();
+
 		Play.Wait(9.9f);
-		Assert.Equal(SwipeInput.POWERUP_DOUBLEBALL, SwipeInput.POWERUP_STATUS);
+		Assert.Equal(SwipeInput.POWERUP_FOLLOWBALL, SwipeInput.POWERUP_STATUS);
 		Play.Wait(0.2f);
 		Assert.Equal(SwipeInput.POWERUP_NOPOWERUP, SwipeInput.POWERUP_STATUS);
 		Assert.False(Play.Find("PowerUpBar").GetComponent<SpriteRenderer>().enabled);
@@ -99,6 +108,10 @@ public class ShootingTests
 		Play.Wait(3);
 		Assert.Equal(1 + int.Parse(lines[2].Split(' ')[0]), DBManager.GetFunds("coins"));
 		Assert.Null(GameObject.Find("ChallengeCompletedText(Clone)"));
+		BirdMovement.showGameOverScreen = true;
+		Play.Wait(0.4f);
+		Assert.StartsWith("You get ", Play.Text("ChallengeAddText"));
+		Assert.Equal("bg_bar_challenge_completed", Play.State("bg_bar_challenge_completed"));
 	}
 
 	[Fact]

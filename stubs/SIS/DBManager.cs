@@ -50,7 +50,11 @@ namespace SIS
 		}
 
 		/// <summary>For a test's own call only.</summary>
-		public static void SetToPurchased(string id) { purchased.Add(id); }
+		public static void SetToPurchased(string id)
+		{
+			purchased.Add(id);
+			IAPManager.Succeeded(id);
+		}
 
 		/// <summary>For a test's own call only.</summary>
 		public static void SetToSelected(string group, string id)
@@ -76,6 +80,11 @@ namespace SIS
 	public static class IAPManager
 	{
 		public static event Action<string> purchaseSucceededEvent;
+
+		internal static void Succeeded(string id)
+		{
+			if (purchaseSucceededEvent != null) purchaseSucceededEvent(id);
+		}
 	}
 
 	public class IAPContainer { }

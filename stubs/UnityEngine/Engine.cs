@@ -126,8 +126,8 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Host side: sends a message to every script on the object, as SendMessage does.</summary>
-		public static void Send(GameObject go, string method, params object[] args)
+		/// <summary>To every script on the object, as SendMessage does.</summary>
+		internal static void Send(GameObject go, string method, params object[] args)
 		{
 			foreach (Component c in go.components.ToArray())
 				if (c is MonoBehaviour b && !b.destroyed) Call(b, method, args);
