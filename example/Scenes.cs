@@ -207,8 +207,7 @@ public static class Scenes
 
 	static void Hud(BirdMovement bird)
 	{
-		Obj("BrickHitTitle");
-		Obj("BrickHitTitleText", GameObject.Find("BrickHitTitle")).AddComponent<Animation>();
+		Obj("BrickHitTitleText", Obj("BrickHitTitle")).AddComponent<Animation>();
 		Obj("PauseButton");
 		Obj("coinbg");
 		Obj("CoinCamera").AddComponent<Animation>();
@@ -351,8 +350,9 @@ public static class Scenes
 		green.finger = Obj("Finger", hint);
 		Label("Tip", null, 5, 1).AddComponent<TipsScript>();
 		Obj("Touch");
-		Obj("TouchTrail").AddComponent<TrailRenderer>();
-		GameObject.Find("TouchTrail").AddComponent<TrailRendererOnly>();
+		GameObject trail = Obj("TouchTrail");
+		trail.AddComponent<TrailRenderer>();
+		trail.AddComponent<TrailRendererOnly>();
 		Obj("Level").AddComponent<LevelScript>();
 
 		// Powerups, as the level stream drops them; touching one switches it on.
