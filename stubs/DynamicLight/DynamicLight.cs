@@ -1,7 +1,5 @@
-// Stand-in for the 2D light plug-in (not the plug-in): a plain component that counts its rebuilds.
+// Stand-in for the 2D light plug-in (not the plug-in): a plain component; nothing is lit.
 public class DynamicLight : UnityEngine.MonoBehaviour
 {
-	public int rebuilds;
-
-	public void Rebuild() { rebuilds++; }
+	public void Rebuild() { }
 }
