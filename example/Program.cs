@@ -82,7 +82,7 @@ public static class Program
 		return new Vector2(Number(xy[0]), Number(xy[1]));
 	}
 
-	/// <summary>Active, position, and whatever text, animation state, sprite or colour it holds.</summary>
+	/// <summary>Active, position, angle, and whatever text, animation state, sprite, colour or collider it holds.</summary>
 	static void Show(string name)
 	{
 		GameObject go = Engine.SceneObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy)
@@ -97,8 +97,9 @@ public static class Program
 		if (go.GetComponent<Text>() != null) text += " text=\"" + go.GetComponent<Text>().text.Replace("\n", "|") + "\"";
 		if (go.GetComponent<Animator>() != null) text += " state=" + go.GetComponent<Animator>().state;
 		if (go.GetComponent<Image>() != null) text += " sprite=" + go.GetComponent<Image>().sprite;
-		if (go.GetComponent<SpriteRenderer>() != null) text += " color=" + go.GetComponent<SpriteRenderer>().color;
+		if (go.GetComponent<SpriteRenderer>() != null) text += " color=" + go.GetComponent<SpriteRenderer>().color + (go.GetComponent<SpriteRenderer>().enabled ? "" : " hidden");
+		if (go.GetComponent<Collider2D>() != null) text += " collider=" + (go.GetComponent<Collider2D>().enabled ? "on" : "off");
 		if (go.transform.parent != null) text += " parent=" + go.transform.parent.name;
-		Console.WriteLine(name + ": active=" + go.activeInHierarchy + " position=" + go.transform.position + text);
+		Console.WriteLine(name + ": active=" + go.activeInHierarchy + " position=" + go.transform.position + " angle=" + go.transform.localEulerAngles.z.ToString("F0", CultureInfo.InvariantCulture) + text);
 	}
 }

@@ -16,8 +16,9 @@ public static class Scenes
 		Engine.RegisterScene("MainMenuScene", MainMenu);
 		Engine.RegisterScene("GamePlayScene", GamePlay);
 		Engine.RegisterScene("VerticalTabs", Shop);
-		// The project's layer collision matrix: balls pass the warn trigger.
+		// The project's layer collision matrix: balls pass the warn trigger, and it passes the top cleaner.
 		Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("Player"), LayerMask.NameToLayer("Background"));
+		Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("Background"), LayerMask.NameToLayer("ObjectCleaner"));
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0)
@@ -201,7 +202,7 @@ public static class Scenes
 		BirdMovement bird = Obj("GameController").AddComponent<BirdMovement>();
 		Hud(bird);
 		Player();
-		bird.gameover = GameOverScreen();
+		bird.gameover = GameOverScreen(bird);
 		Bricks(Shooting());
 	}
 
@@ -228,7 +229,8 @@ public static class Scenes
 		bird.flashIn = Fading("BirdFlash", 0.1f);
 	}
 
-	/// <summary>The flipper stands left of the view: its foot on the ground, its body 5 units above.</summary>
+	/// <summary>The flipper stands left of the view: its foot on the ground, its body 5 units above.
+	/// Each flip takes it further left, so the ground runs far that way.</summary>
 	static void Player()
 	{
 		GameObject player = Obj("Global_CTRL", null, -30, 1.5f);
@@ -254,7 +256,7 @@ public static class Scenes
 		Obj("GroundPoint", null, -30, -2.5f);
 
 		GameObject ground = Obj("Ground", null, -30, -4);
-		Box<BoxCollider2D>(ground, 200, 1);
+		Box<BoxCollider2D>(ground, 20000, 1);
 		GroundScript groundScript = ground.AddComponent<GroundScript>();
 		groundScript.global_ctrl = player;
 		groundScript.collisionPoint = Animated("CollisionPoint");
@@ -271,7 +273,7 @@ public static class Scenes
 		return Hidden(rag);
 	}
 
-	static GameObject GameOverScreen()
+	static GameObject GameOverScreen(BirdMovement bird)
 	{
 		GameObject screen = Obj("GameOverScreen");
 		screen.AddComponent<RectTransform>();
@@ -283,6 +285,8 @@ public static class Scenes
 			screen.transform.FindChild(name).gameObject.AddComponent<Button>();
 		Obj("ButtonShare", screen, 7, 2).AddComponent<Button>();
 		Obj("ButtonTuto", screen, 9, 2).AddComponent<Button>();
+		Click(Obj("ButtonWatchAd", screen, 3, 4), bird.OpenWatchAd);
+		Click(Obj("ButtonRemoveAds", screen, 7, 4), bird.RemoveAds);
 		GameObject daily = Obj("DailyChallenge", screen, 5, 6);
 		GameObject dailyButton = Obj("ButtonDailyChallenge", daily);
 		dailyButton.AddComponent<Button>();
@@ -447,7 +451,7 @@ public static class Scenes
 		Label("LongShotText", null, -50, 10);
 		Label("NoWallShotText", null, -50, 12);
 		Obj("Tutorial_break", null, -50, 14);
-		GameObject hitHint = Obj("Tutorial_hitbutton", null, -50, 16);
+		GameObject hitHint = Obj("Tutorial_hitbutton", null, 8.5f, 16);
 
 		GameObject[] barriers = new GameObject[6];
 		for (int i = 0; i < barriers.Length; i++)
@@ -460,21 +464,17 @@ public static class Scenes
 			cleaner.AddComponent<LevelCleanerScript>();
 			Brick(piece, 5, 2, muzzle);
 			Brick(piece, 1 + i, 8, muzzle);
-			if (i == 1)
-			{
-				GameObject button = Obj("DoorButton", Obj("Door", piece, 8.5f, 12));
-				button.AddComponent<SpriteRenderer>();
-				Box<PolygonCollider2D>(button, 1, 1);
-				ObstacleDoorButtonScript door = button.AddComponent<ObstacleDoorButtonScript>();
-				door.tutorial_hitbutton = hitHint;
-				door.markObj = mark;
-			}
+			if (i == 1) Door(piece, 8.5f, 12, hitHint, mark);
 			GameObject light = Obj("PieceLight", piece, 0, 12);
 			light.tag = "Light";
 			light.AddComponent<DynamicLight>();
 			light.AddComponent<TurnOnGameObjectRandomly>();
 			barriers[i] = Engine.MakePrefab(piece);
 		}
+
+		// In reach of a shot from the screen: a brick and a door.
+		Brick(null, 1.5f, 12, muzzle);
+		Door(null, 8.5f, 12, hitHint, mark);
 
 		GameObject spawner = Obj("LevelSpawner", null, -8, 30);
 		Body(spawner, 0).velocity = new Vector2(0, 3);
@@ -496,6 +496,7 @@ public static class Scenes
 		GameObject top = Obj("TopCleaner", null, 5, 60);
 		Box<BoxCollider2D>(top, 10, 1, 0, 0, true);
 		top.AddComponent<ObjectCleaner>();
+		top.layer = LayerMask.NameToLayer("ObjectCleaner");
 		Object.Instantiate(powerups[SwipeInput.POWERUP_GIANTBALL - 1], new Vector3(9, 3, 0), Quaternion.identity);
 	}
 
@@ -507,6 +508,16 @@ public static class Scenes
 		Body(brick, 0, true);
 		brick.AddComponent<ObstacleScript>().muzzleObject = muzzle;
 		Box<PolygonCollider2D>(Obj("BrickShape", brick), 2, 1);
+	}
+
+	static void Door(GameObject parent, float x, float y, GameObject hitHint, GameObject mark)
+	{
+		GameObject button = Obj("DoorButton", Obj("Door", parent, x, y));
+		button.AddComponent<SpriteRenderer>();
+		Box<PolygonCollider2D>(button, 1, 1);
+		ObstacleDoorButtonScript door = button.AddComponent<ObstacleDoorButtonScript>();
+		door.tutorial_hitbutton = hitHint;
+		door.markObj = mark;
 	}
 
 	static void Coin(string name, float x, float y, GameObject vanish, GameObject sparkle)

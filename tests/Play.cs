@@ -37,13 +37,16 @@ public static class Play
 		Engine.LoadScene(scene);
 	}
 
-	/// <summary>A round past the first, so no tutorial; the flipper hangs so that it does not crash.</summary>
+	/// <summary>A round past the first, so no tutorial.</summary>
 	public static void Round(Action setup = null)
 	{
 		Load("GamePlayScene", () => { PlayerPrefs.SetInt("ShowTutorial", 0); if (setup != null) setup(); });
-		Find("Global_CTRL").GetComponent<Rigidbody2D>().gravityScale = 0;
 		Engine.Frame();
 	}
+
+	/// <summary>A tap flips the flipper, and left to turn it crashes within four seconds: a test of
+	/// another job that runs longer after a tap hangs it in the air.</summary>
+	public static void Hang() { Find("Global_CTRL").GetComponent<Rigidbody2D>().gravityScale = 0; }
 
 	public static void Wait(float seconds)
 	{

@@ -114,6 +114,22 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void TheFlipperStandsOnTheGroundAndAFlipHeldAgainstTheTurnLandsOnItsFoot()
+	{
+		Play.Round();
+		Play.Wait(10);
+		Assert.False(BirdMovement.gameOver);
+		Assert.Equal(1.8f, Play.Find("Global_CTRL").transform.position.y, 2);
+		Play.Tap(5, 5);
+		Assert.Equal(1, Score.score);
+		Play.Press(5, 5);
+		Play.Until(() => Play.State("Global_CTRL") == "foot_bend_back");
+		Play.Wait(3);
+		Assert.False(BirdMovement.gameOver);
+		Assert.InRange(Play.Find("Global_CTRL").transform.localEulerAngles.z, 0, 20);
+	}
+
+	[Fact]
 	public void ACrashSwapsInTheRagdollAndTheGameOverScreenSavesReportsAndPays()
 	{
 		Play.Load("GamePlayScene", () => PlayerPrefs.SetInt("ShowTutorial", 0));
@@ -157,14 +173,20 @@ public class RoundTests
 	{
 		foreach (bool bought in new[] { false, true })
 		{
-			Play.Load("GamePlayScene", () => PlayerPrefs.SetInt("ShowTutorial", 0));
+			Play.Round();
 			if (bought) DBManager.SetToPurchased("removing_ads");
-			Play.Until(() => BirdMovement.gameOver);
+			BirdMovement.showGameOverScreen = true;
 			Play.Wait(2);
 			Assert.Equal(!bought, Play.Log.ToString().Contains("WERBUNG"));
 			Assert.False(Play.Find("DailyChallenge").activeInHierarchy);
 			Assert.False(Play.Find("Wow").activeInHierarchy);
 			Assert.False(Play.Find("HighScore").GetComponent<Animator>().enabled);
+			Play.Click("ButtonRemoveAds");
+			Assert.Contains("Remove Ads button pressed", Play.Log.ToString());
+			Assert.Equal(bought, DBManager.isPurchased("removing_ads"));
+			Play.Click("ButtonWatchAd");
+			Assert.Contains("[Ads] interstitial destroyed\nOpen WatchAd button pressed", Play.Log.ToString());
+			Assert.Equal("fade_out_rect", Play.State("ButtonBack"));
 		}
 	}
 }

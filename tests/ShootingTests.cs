@@ -40,8 +40,7 @@ public class ShootingTests
 	public void APressTooCloseToABrickIsRefusedWithTheSign()
 	{
 		Play.Round();
-		Play.Find("Brick").transform.position = new Vector3(5, 4, 0);
-		Play.Press(5, 3);
+		Play.Press(1.5f, 10);
 		Play.Release();
 		Assert.Equal(0, Play.Count("ammu_ball(Clone)"));
 		Assert.Equal(1, Play.Count("TooCloseSign(Clone)"));
@@ -52,6 +51,7 @@ public class ShootingTests
 	public void PowerupsChangeTheShotUntilTheirBarRunsOut()
 	{
 		Play.Round();
+		Play.Hang();
 		Play.Click("powerup_giant_ball(Clone)");
 		Assert.Equal("GIANT BALL", Play.Text("PowerUpNameText"));
 		Assert.True(Play.Find("PowerUpBar").GetComponent<SpriteRenderer>().enabled);
@@ -93,9 +93,10 @@ public class ShootingTests
 	public void ALongShotExplodesTheBrickAndCompletesTheChallenge()
 	{
 		Play.Round(() => Challenge(2, 4));
-		GameObject brick = Play.Find("Brick");
+		Play.Hang();
 		Play.Tap(5, 0);
 		Play.Until(() => GameObject.Find("BrickExplosion(Clone)") != null);
+		GameObject brick = Engine.SceneObjects().Single(o => o.name == "Brick" && o.GetComponent<ObstacleScript>().explosionDone);
 		Assert.Equal(brick.GetComponent<SpriteRenderer>().color, GameObject.Find("BrickExplosion(Clone)").GetComponent<SpriteRenderer>().color);
 		Assert.Equal(1, Play.Count("BrickMuzzle(Clone)"));
 		Assert.Equal(5, ChallengeScript.ACT_AMOUNT);
@@ -143,7 +144,8 @@ public class ShootingTests
 	public void TheLevelStreamSpawnsWarnsOpensDoorsAndCleansUp()
 	{
 		Play.Round();
-		NewLevelScript level = Play.Find("LevelSpawner").GetComponent<NewLevelScript>();
+		Assert.Equal(1, Play.Count("Tutorial_hitbutton(Clone)"));
+		Assert.Equal(1, Play.Count("DoorMark(Clone)"));
 		Play.Until(() => Play.Count("WarnSign(Clone)") > 0);
 		Play.Until(() => Engine.SceneObjects().Count(o => o.name.StartsWith("Level") && o.name.EndsWith("(Clone)")) == 2);
 		GameObject second = Engine.SceneObjects().Last(o => o.name.StartsWith("Level") && o.name.EndsWith("(Clone)"));
@@ -151,7 +153,7 @@ public class ShootingTests
 		Play.Wait(0.1f);
 		Assert.Equal(0, Play.Count("PieceLight"));
 
-		GameObject door = Object.Instantiate(level.barriers[1], new Vector3(0, -10, 0), Quaternion.identity).transform.FindChild("Door").gameObject;
+		GameObject door = Play.Find("Door");
 		Play.Tap(8.5f, 0);
 		Play.Until(() => door.transform.position.x > 9.8f);
 		Assert.False(door.transform.GetChild(0).GetComponent<PolygonCollider2D>().enabled);
@@ -165,6 +167,7 @@ public class ShootingTests
 	public void RingsFadeAndABallGoesBackToItsPoolForTheNextShot()
 	{
 		Play.Round();
+		Play.Hang();
 		Play.Tap(5, 0);
 		GameObject ball = Ball();
 		GameObject ring = GameObject.Find("AimRing(Clone)");

@@ -109,7 +109,8 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 	}
 
-	/// <summary>A box from the position, offset and size, scaled with the object.</summary>
+	/// <summary>A box from the position, offset and size, scaled and turned with the object; its
+	/// bounds are the axis-aligned box around the turned box.</summary>
 	public class Collider2D : Behaviour
 	{
 		public Vector2 offset;
@@ -121,8 +122,11 @@ namespace UnityEngine
 			get
 			{
 				Vector3 scale = Absolute(transform.lossyScale);
-				Vector3 center = transform.position + Vector3.Scale(scale, offset);
-				return new Bounds(center, Vector3.Scale(scale, size));
+				Quaternion turn = transform.rotation;
+				Vector3 half = Vector3.Scale(scale, size) / 2;
+				Vector3 across = turn * new Vector3(half.x, 0, 0), up = turn * new Vector3(0, half.y, 0);
+				Vector3 extent = new Vector3(System.Math.Abs(across.x) + System.Math.Abs(up.x), System.Math.Abs(across.y) + System.Math.Abs(up.y), 0);
+				return new Bounds(transform.position + turn * Vector3.Scale(scale, offset), extent * 2);
 			}
 		}
 

@@ -401,7 +401,43 @@ namespace UnityEngine
 				Notify(a, "OnCollisionEnter2D", new Collision2D(b, point));
 				Notify(b, "OnCollisionEnter2D", new Collision2D(a, point));
 			}
+			foreach ((Collider2D a, Collider2D b) in now)
+			{
+				Separate(a, b);
+				Separate(b, a);
+			}
 		}
+
+		/// <summary>Resting contact only: a moving body's solid collider is put back out of a solid
+		/// collider that has no body, along the axis of least overlap, and its velocity into it on
+		/// that axis is dropped. No bounce, friction or response between two bodies.</summary>
+		static void Separate(Collider2D moving, Collider2D other)
+		{
+			Rigidbody2D body = moving.attachedRigidbody;
+			if (body == null || body.isKinematic || other.attachedRigidbody != null || !Solid(moving) || !Solid(other)) return;
+			Bounds a = moving.bounds, b = other.bounds;
+			if (!a.Overlaps(b)) return;
+			float dx = Out(a.center.x, a.size.x, b.center.x, b.size.x), dy = Out(a.center.y, a.size.y, b.center.y, b.size.y);
+			Vector2 v = body.velocity;
+			if (Math.Abs(dx) < Math.Abs(dy))
+			{
+				body.transform.position += new Vector3(dx, 0, 0);
+				if (v.x * dx < 0) body.velocity = new Vector2(0, v.y);
+			}
+			else
+			{
+				body.transform.position += new Vector3(0, dy, 0);
+				if (v.y * dy < 0) body.velocity = new Vector2(v.x, 0);
+			}
+		}
+
+		/// <summary>The shift on one axis that takes the box at a out of the box at b.</summary>
+		static float Out(float a, float aSize, float b, float bSize)
+		{
+			return a < b ? b - bSize / 2 - (a + aSize / 2) : b + bSize / 2 - (a - aSize / 2);
+		}
+
+		static bool Solid(Collider2D c) { return !c.destroyed && c.enabledField && !c.isTrigger && c.gameObject.activeInHierarchy; }
 
 		static Vector2 ContactPoint(Bounds a, Bounds b)
 		{
