@@ -260,7 +260,6 @@ public class SwipeInput : MonoBehaviour {
 				// The z of 1 is the depth from the camera passed to ScreenToWorldPoint; spawn.z is
 				// then flattened to the 2D plane.
 				fingerPosDown.z = 1;
-				mouseDown=true;
 
 				Vector3 spawn = Camera.main.ScreenToWorldPoint(fingerPosDown);
 				spawn.z=0;
@@ -269,6 +268,7 @@ public class SwipeInput : MonoBehaviour {
 				if(fingerPosDown.y>tooCloseLine.transform.position.y && FindClosestObstacleAndCheckIfTooClose(spawn)==true){
 					return;
 				}
+				mouseDown=true;
 
 				if(POWERUP_STATUS==POWERUP_NOPOWERUP || POWERUP_STATUS==POWERUP_DETONATION || POWERUP_STATUS==POWERUP_SUPERAIM || POWERUP_STATUS==POWERUP_SPEEDBALL){
 					// Pooled spawns keep state from earlier use, so layer, scale and AmmuBall

@@ -40,11 +40,13 @@ public class ShootingTests
 	public void APressTooCloseToABrickIsRefusedWithTheSign()
 	{
 		Play.Round();
+		Play.Tap(5, 0);
 		Play.Press(1.5f, 10);
 		Play.Release();
-		Assert.Equal(0, Play.Count("ammu_ball(Clone)"));
+		Assert.Equal(1, Play.Count("ammu_ball(Clone)"));
+		Assert.Equal(7f, Ball().GetComponent<Rigidbody2D>().velocity.y, 3);
 		Assert.Equal(1, Play.Count("TooCloseSign(Clone)"));
-		Assert.Equal("", Play.State("bullet (6)"));
+		Assert.Equal("", Play.State("bullet (5)"));
 	}
 
 	[Fact]
