@@ -82,7 +82,7 @@ public static class Program
 		return new Vector2(Number(xy[0]), Number(xy[1]));
 	}
 
-	/// <summary>Active, position, angle, and whatever text, animation state, sprite, colour or collider it holds.</summary>
+	/// <summary>Active, position, angle, scale, and whatever text, animation state, sprite, colour or collider it holds.</summary>
 	static void Show(string name)
 	{
 		GameObject go = Engine.SceneObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy)
@@ -100,6 +100,7 @@ public static class Program
 		if (go.GetComponent<SpriteRenderer>() != null) text += " color=" + go.GetComponent<SpriteRenderer>().color + (go.GetComponent<SpriteRenderer>().enabled ? "" : " hidden");
 		if (go.GetComponent<Collider2D>() != null) text += " collider=" + (go.GetComponent<Collider2D>().enabled ? "on" : "off");
 		if (go.transform.parent != null) text += " parent=" + go.transform.parent.name;
-		Console.WriteLine(name + ": active=" + go.activeInHierarchy + " position=" + go.transform.position + " angle=" + go.transform.localEulerAngles.z.ToString("F0", CultureInfo.InvariantCulture) + text);
+		Console.WriteLine(name + ": active=" + go.activeInHierarchy + " position=" + go.transform.position + " angle=" + go.transform.localEulerAngles.z.ToString("F0", CultureInfo.InvariantCulture)
+			+ " scale=" + go.transform.localScale.x.ToString("F2", CultureInfo.InvariantCulture) + text);
 	}
 }

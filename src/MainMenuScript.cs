@@ -11,8 +11,8 @@ public class MainMenuScript : MonoBehaviour {
 	public GameObject fadingBlack;
 	public Texture backgroundTexture;
 	public Texture buttonPlay;
-	public float buttonPlayPosY = Screen.height*0.40f;
-	private static float buttonWidth = Screen.width*0.33f;
+	public float buttonPlayPosY;
+	private static float buttonWidth;
 	public GameObject[] infoObjects;
 	
 	public Sprite[] skins;
@@ -20,6 +20,8 @@ public class MainMenuScript : MonoBehaviour {
     public GameObject tutorialCanvas;
 	// Use this for initialization
 	void Start () {
+		buttonPlayPosY = Screen.height*0.40f;
+		buttonWidth = Screen.width*0.33f;
         //Set high Quality or not in the beginning
         if (PlayerPrefs.GetInt("HQ", 1) == 1){
             GetComponent<MKGlowSystem.MKGlow>().enabled = true;
@@ -45,7 +47,7 @@ public class MainMenuScript : MonoBehaviour {
     void Update(){
         // && binds tighter than ||, so Escape and taps close the info screen only while it is
         // shown.
-        if(infoShown && Input.GetKeyDown(KeyCode.Escape) || infoShown && Input.GetMouseButton(0)){
+        if(infoShown && Input.GetKeyDown(KeyCode.Escape) || infoShown && Input.GetMouseButtonDown(0)){
             foreach (GameObject i in infoObjects) {
                 i.GetComponent<Animator>().Play("out");
             }

@@ -288,7 +288,7 @@ public class SwipeInput : MonoBehaviour {
 
 					thrown=spawned.gameObject; //!! Types are not equal
 
-					// 0.75 is the normal size. Giant ball uses 0.35 on the same prefab, so the
+					// 0.75 is the normal size. Giant ball uses 1.35 on the same prefab, so the
 					// visible size depends on how the prefab is scaled.
 					thrown.transform.localScale=new Vector3(0.75f,0.75f,0);
 
@@ -307,15 +307,16 @@ public class SwipeInput : MonoBehaviour {
 
 					thrown=spawned.gameObject; //!! Types are not equal
 
-					thrown.transform.localScale=new Vector3(0.35f,0.35f,0);
+					thrown.transform.localScale=new Vector3(1.35f,1.35f,0);
 				} else if(POWERUP_STATUS==POWERUP_FOLLOWBALL){ //FOLLOWBALL
 					//POOLING HAS NO OPTION FOR INSTANTIATING MULTIPLY THINGS
 					thrown = Instantiate(thrownObjects[POWERUP_NOPOWERUP],spawn,Quaternion.identity);
 
 					// Follow ball gets its force immediately at spawn and has no aim ring. If no
-					// Obstacle exists, target is null and the next line throws.
+					// Obstacle exists, it goes straight up.
 					GameObject target = FindClosestObstacle(spawn);
-					thrown.GetComponent<Rigidbody2D>().AddForce((target.transform.position-thrown.transform.position).normalized*throw_speed);
+					Vector3 aim = target==null ? new Vector3(0,1,0) : target.transform.position-thrown.transform.position;
+					thrown.GetComponent<Rigidbody2D>().AddForce(aim.normalized*throw_speed);
 
 				}
 

@@ -36,7 +36,7 @@ public class ToggleButtonScript : MonoBehaviour {
 	public void buttonPressed(){
 		SoundGenerator.playSound(SoundGenerator.MENU);
 
-		if (PlayerPrefs.GetInt (prefsString, 1) == 1) {
+		if (PlayerPrefs.GetInt (prefsString, standardOnOrOff) == 1) {
 	
 			PlayerPrefs.SetInt(prefsString, 0);
 		

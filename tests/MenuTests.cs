@@ -39,8 +39,12 @@ public class MenuTests
 		Play.Click("Play");
 		Play.Wait(1);
 		Assert.Equal("MainMenuScene", Engine.ActiveScene);
-		Play.Tap(5, 5);
+		int clicks = SoundGenerator.sounds[SoundGenerator.MENU].plays;
+		Play.Press(5, 5);
+		Play.Wait(0.2f);
+		Play.Release();
 		Assert.Equal("out", Play.State("InfoText"));
+		Assert.Equal(clicks + 1, SoundGenerator.sounds[SoundGenerator.MENU].plays);
 		Play.Wait(0.6f);
 		Assert.False(Play.Find("InfoScreen").activeSelf);
 		Play.Escape();

@@ -58,7 +58,7 @@ public class ShootingTests
 		Assert.Equal("GIANT BALL", Play.Text("PowerUpNameText"));
 		Assert.True(Play.Find("PowerUpBar").GetComponent<SpriteRenderer>().enabled);
 		Play.Tap(5, 0);
-		Assert.Equal(0.35f, Ball().transform.localScale.x, 3);
+		Assert.Equal(1.35f, Ball().transform.localScale.x, 3);
 		Assert.True(Ball().transform.GetChild(2).gameObject.activeSelf);
 
 		SwipeInput swipe = Play.Find("SwipeController").GetComponent<SwipeInput>();
