@@ -433,7 +433,7 @@ public class BirdMovement : MonoBehaviour {
             daily_coin_amount = 0;
         }
         for (int z = 0; z < daily_coin_amount; z++) {
-            GameObject newCoin = Instantiate(GameObject.Find("uiCoin"),GameObject.Find("uiCoin").transform.position,Quaternion.identity) as GameObject;
+            GameObject newCoin = Instantiate(GameObject.Find("uiCoin"),GameObject.Find("uiCoin").transform.position,Quaternion.identity);
             newCoin.transform.parent = coincont.transform;
             newCoin.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
         }

@@ -14,7 +14,7 @@ public class NewLevelScript : MonoBehaviour {
 	void Start () {
 		// The opening piece is one of the first six barriers, since an int Random.Range excludes
 		// the max. Its trigger offset is moved to y 22.
-		GameObject levelPiece = (GameObject)Instantiate(barriers[Random.Range(0, 6)], new Vector3(0.0f, 20.3f, 0.0f), Quaternion.identity);
+		GameObject levelPiece = Instantiate(barriers[Random.Range(0, 6)], new Vector3(0.0f, 20.3f, 0.0f), Quaternion.identity);
 		Vector2 off = levelPiece.gameObject.transform.FindChild("NewLevelIndicatorTrigger").GetComponent<BoxCollider2D>().offset;
 		off.y = 22.0f;
 		levelPiece.gameObject.transform.FindChild("NewLevelIndicatorTrigger").GetComponent<BoxCollider2D>().offset = off;

@@ -32,7 +32,7 @@ public class ObstacleDoorButtonScript : MonoBehaviour {
 				}
 
 		if (mark) {
-						GameObject g = (GameObject)Instantiate (markObj, transform.position, Quaternion.identity);
+						GameObject g = Instantiate (markObj, transform.position, Quaternion.identity);
 						g.GetComponent<RingScript> ().alphaDecreaseIncrement = 0.008f;
 						mark = false;
 				}

@@ -79,7 +79,7 @@ public class ObstacleScript : MonoBehaviour {
 		// Matches any object whose name contains "ammu", clones included. explosionDone limits the
 		// explosion to one hit.
 		if (!explosionDone && coll.gameObject.name.Contains("ammu")) {
-			GameObject g = (GameObject)Instantiate(explosion, coll.gameObject.transform.position, Quaternion.identity);
+			GameObject g = Instantiate(explosion, coll.gameObject.transform.position, Quaternion.identity);
 			Color col = Color.white;
 			if(mesh){
 				col = gameObject.GetComponent<Destructible2D.D2dDestructible>().Color;
@@ -159,7 +159,7 @@ public class ObstacleScript : MonoBehaviour {
 		ChallengeScript.addAmount();
 		Vector3 pos = transform.position;
 		pos.y += 1.5f;
-		GameObject a = (GameObject)Instantiate(challengeOneUp, pos, Quaternion.identity);
+		GameObject a = Instantiate(challengeOneUp, pos, Quaternion.identity);
 		Destroy(a.GetComponent<ChallengeScript>());
 		a.GetComponent<TextMesh>().text = ChallengeScript.ACT_AMOUNT+"/"+ChallengeScript.ACT_MAX_AMOUNT;
 		a.GetComponent<DestroyMeFadeOutText>().enabled = true;
@@ -173,7 +173,7 @@ public class ObstacleScript : MonoBehaviour {
 			Vector3 pos2 = transform.position;
 			pos2.x = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f, 0, 0)).x;
 			pos2.y += 9.0f;
-			GameObject b = (GameObject)Instantiate(textBiggerAndFadeOut, pos2, Quaternion.identity);
+			GameObject b = Instantiate(textBiggerAndFadeOut, pos2, Quaternion.identity);
 			b.GetComponent<Animator>().enabled = true;
 			b.GetComponent<DestroyMe>().enabled = true;
 			b.transform.GetChild(0).gameObject.GetComponent<Animator>().enabled = true;
@@ -186,7 +186,7 @@ public class ObstacleScript : MonoBehaviour {
 				// value - value + 2*value gives an offset per axis between -1 and 3.
 				pos_.x = pos_.x+Random.value-Random.value+Random.value*2.0f;
 				pos_.y = pos_.y+Random.value-Random.value+Random.value*2.0f;
-				GameObject c = (GameObject)Instantiate(coin, pos_ , Quaternion.identity);
+				GameObject c = Instantiate(coin, pos_ , Quaternion.identity);
 				c.transform.GetChild(0).GetComponent<CoinScript>().coinValue = 0;
 				if(i == 4){
 					c.transform.GetChild(0).GetComponent<CoinScript>().coinValue = amount;

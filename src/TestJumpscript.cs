@@ -66,7 +66,7 @@ public class TestJumpscript : MonoBehaviour {
 				Vector2 touchPosWorld = new Vector2 (Input.mousePosition.x, Input.mousePosition.y);
 				touchPosWorld = Camera.main.ScreenToWorldPoint (touchPosWorld);
 
-				Vector2 tuckButtonPos = (Vector2)tuckButton.transform.position;
+				Vector2 tuckButtonPos = tuckButton.transform.position;
 				// Taps within 2.25 world units of the tuck button count as a tuck. A second tuck
 				// during the same jump is ignored.
 				if((touchPosWorld-tuckButtonPos).magnitude<2.25){ //dF_tuckposition
