@@ -424,8 +424,8 @@ public class BirdMovement : MonoBehaviour {
         SoundGenerator.playSound(SoundGenerator.MENU);
         SoundGenerator.playSound(SoundGenerator.BUBBLEMULTIPLE);
         SoundGenerator.playSound(SoundGenerator.RANDOM_BONUS);
-        GameObject challenger = GameObject.Find("ButtonDailyChallenge").gameObject;
-        GameObject coincont = GameObject.Find("UICoins").gameObject;
+        GameObject challenger = GameObject.Find("ButtonDailyChallenge");
+        GameObject coincont = GameObject.Find("UICoins");
         challenger.GetComponent<Animation>().Play();
         int RUN = Score.score;
         int daily_coin_amount = RUN-7;

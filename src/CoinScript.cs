@@ -23,7 +23,7 @@ public class CoinScript : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         if (activated) {
-            base.gameObject.transform.parent.gameObject.transform.position = Vector3.MoveTowards(base.gameObject.transform.parent.transform.position, targetCoin.transform.position, maxDistanceDelta);
+            gameObject.transform.parent.position = Vector3.MoveTowards(gameObject.transform.parent.position, targetCoin.transform.position, maxDistanceDelta);
             // The step shrinks by 0.002 each frame from 0.85 down to just under 0.45, about 200
             // frames.
             if (maxDistanceDelta > minimumDistanceDelta) {
@@ -31,14 +31,14 @@ public class CoinScript : MonoBehaviour {
             }
             // This checks that one more step would not move it, meaning the parent has reached the
             // target. Funds are credited only then, once, because the parent is destroyed.
-            if (base.gameObject.transform.parent.gameObject.transform.position == Vector3.MoveTowards(base.gameObject.transform.parent.transform.position, targetCoin.transform.position, maxDistanceDelta)) {
-                GameObject.Find("CoinCamera").gameObject.GetComponent<Animation>().Play();
-                GameObject.Find("CoinSparkle").gameObject.GetComponent<Animation>().Play();
+            if (gameObject.transform.parent.position == Vector3.MoveTowards(gameObject.transform.parent.position, targetCoin.transform.position, maxDistanceDelta)) {
+                GameObject.Find("CoinCamera").GetComponent<Animation>().Play();
+                GameObject.Find("CoinSparkle").GetComponent<Animation>().Play();
                 SIS.DBManager.IncreaseFunds(CoinScript.COIN_PREFS, coinValue);
-                    Instantiate(coinVanish, gameObject.transform.parent.gameObject.transform.position, Quaternion.identity);
+                    Instantiate(coinVanish, gameObject.transform.parent.position, Quaternion.identity);
 
                 Score.refreshCoinAmount();
-                Destroy(base.gameObject.transform.parent.gameObject);
+                Destroy(gameObject.transform.parent.gameObject);
             }
         }
 	}
@@ -51,7 +51,7 @@ public class CoinScript : MonoBehaviour {
                 GetComponent<PolygonCollider2D>().enabled = false;
                 SoundGenerator.playSound(SoundGenerator.BUBBLE);
                 SoundGenerator.playSound(SoundGenerator.COINKH);
-                coinVanishSparkle.transform.position = base.gameObject.transform.position;
+                coinVanishSparkle.transform.position = gameObject.transform.position;
                 for (int h = 0; h < coinVanishSparkle.transform.childCount; h++) {
                     StartCoroutine(SingleSparkle(coinVanishSparkle.transform.GetChild(h)));
                 }

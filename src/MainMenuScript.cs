@@ -87,10 +87,10 @@ public class MainMenuScript : MonoBehaviour {
 		}
 		fadingBlack.SetActive (true);
 		// Each Find throws if the named object is missing from the scene.
-		GameObject.Find ("Play").gameObject.GetComponent<Animator> ().Play ("sound_anim");
-		GameObject.Find ("Sound").gameObject.GetComponent<Animator> ().Play ("sound_anim2");
-		GameObject.Find ("Info").gameObject.GetComponent<Animator> ().Play ("sound_anim2");
-		GameObject.Find("brickhittext").gameObject.GetComponent<Animator>().Play("brickhit_text");
+		GameObject.Find ("Play").GetComponent<Animator> ().Play ("sound_anim");
+		GameObject.Find ("Sound").GetComponent<Animator> ().Play ("sound_anim2");
+		GameObject.Find ("Info").GetComponent<Animator> ().Play ("sound_anim2");
+		GameObject.Find("brickhittext").GetComponent<Animator>().Play("brickhit_text");
         StartCoroutine(WaitAndOpenScene("GamePlayScene"));
         
 	}

@@ -15,15 +15,15 @@ public class NewLevelScript : MonoBehaviour {
 		// The opening piece is one of the first six barriers, since an int Random.Range excludes
 		// the max. Its trigger offset is moved to y 22.
 		GameObject levelPiece = Instantiate(barriers[Random.Range(0, 6)], new Vector3(0.0f, 20.3f, 0.0f), Quaternion.identity);
-		Vector2 off = levelPiece.gameObject.transform.FindChild("NewLevelIndicatorTrigger").GetComponent<BoxCollider2D>().offset;
+		Vector2 off = levelPiece.transform.FindChild("NewLevelIndicatorTrigger").GetComponent<BoxCollider2D>().offset;
 		off.y = 22.0f;
-		levelPiece.gameObject.transform.FindChild("NewLevelIndicatorTrigger").GetComponent<BoxCollider2D>().offset = off;
+		levelPiece.transform.FindChild("NewLevelIndicatorTrigger").GetComponent<BoxCollider2D>().offset = off;
 		coin = GameObject.Find ("Coin");
 	}
 	
 	void OnTriggerEnter2D(Collider2D coll){
 		// Each piece is spawned at the entering piece's NewLevelPosition, with x forced to 0.
-		Vector3 position = coll.transform.parent.gameObject.transform.FindChild("NewLevelPosition").transform.position;
+		Vector3 position = coll.transform.parent.FindChild("NewLevelPosition").position;
 		position.x = 0.0f;
 		// Below level 7 levelPieceMinimum keeps its earlier value, 0 at start.
 		if (Score.LEVEL > 26) {

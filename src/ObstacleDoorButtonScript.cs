@@ -40,10 +40,10 @@ public class ObstacleDoorButtonScript : MonoBehaviour {
 		// Moves the parent 0.05 per frame until sum reaches 1.35, about 27 frames. Speed depends
 		// on frame rate.
 		if (activated && sum < openingGap) {
-						Vector3 pos = gameObject.transform.parent.gameObject.transform.position;
+						Vector3 pos = gameObject.transform.parent.position;
 						pos.x += increaseFactor;
 						sum += increaseFactor;
-						gameObject.transform.parent.gameObject.transform.position = pos;
+						gameObject.transform.parent.position = pos;
 				}
 	}
 

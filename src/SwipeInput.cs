@@ -240,8 +240,8 @@ public class SwipeInput : MonoBehaviour {
 		// thrownObjects[1] must have at least two children with SpriteRenderers, one for each ball
 		// of the double-ball prefab.
 		thrownObjects[0].GetComponent<SpriteRenderer>().sprite=skins[skinNo];
-		thrownObjects[1].gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite=skins[skinNo];
-		thrownObjects[1].gameObject.transform.GetChild(1).GetComponent<SpriteRenderer>().sprite=skins[skinNo];
+		thrownObjects[1].transform.GetChild(0).GetComponent<SpriteRenderer>().sprite=skins[skinNo];
+		thrownObjects[1].transform.GetChild(1).GetComponent<SpriteRenderer>().sprite=skins[skinNo];
 	}
 
 	private void Update(){
@@ -380,7 +380,7 @@ public class SwipeInput : MonoBehaviour {
 						// keeps the straight-up default. Otherwise the direction runs from ring
 						// child 0 to child 1.
 						if((upVector-tempAimAssist.transform.position).sqrMagnitude>=0.4f){ //if too close to ball, keep shooting straight up
-							swipeDir = (tempAimAssist.transform.GetChild(1).transform.position-tempAimAssist.transform.GetChild(0).transform.position).normalized;
+							swipeDir = (tempAimAssist.transform.GetChild(1).position-tempAimAssist.transform.GetChild(0).position).normalized;
 						}
 					}
 				}
