@@ -80,13 +80,13 @@ public class BirdMovement : MonoBehaviour {
         // rate.
         Application.targetFrameRate = 40;
 
-        int randdefo = UnityEngine.Random.Range(0,2);
-        if(randdefo==0){
-            GameObject hugo = GameObject.Find("BrickHitTitle").transform.GetChild(0).gameObject;
-            hugo.GetComponent<Animation>().Play();
+        int randomTitle = UnityEngine.Random.Range(0,2);
+        if(randomTitle==0){
+            GameObject title = GameObject.Find("BrickHitTitle").transform.GetChild(0).gameObject;
+            title.GetComponent<Animation>().Play();
         }else{
-            GameObject hugo2 = GameObject.Find("BrickHitTitle").transform.GetChild(0).gameObject;
-            hugo2.GetComponent<Animation>().Play();
+            GameObject title = GameObject.Find("BrickHitTitle").transform.GetChild(0).gameObject;
+            title.GetComponent<Animation>().Play();
         }
 
         
@@ -109,8 +109,8 @@ public class BirdMovement : MonoBehaviour {
         GameObject CoinSparkle = GameObject.Find("CoinSparkle");
         CoinSparkle.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.748f,Screen.height*0.957f,10.0f));
         
-        GameObject ScoreTextLar = GameObject.Find("ScoreText");
-        ScoreTextLar.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f,Screen.height*0.155f,10.0f));
+        GameObject ScoreText = GameObject.Find("ScoreText");
+        ScoreText.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f,Screen.height*0.155f,10.0f));
         
         SpriteRenderer flashIn = GameObject.Find("BG_FadeIn").GetComponent<SpriteRenderer>();
         flashIn.enabled = true;
@@ -280,8 +280,6 @@ public class BirdMovement : MonoBehaviour {
     /// this coroutine from building it again.
     /// </summary>
     IEnumerator StartGameOverScreen(){
-        GameObject tit = GameObject.Find("BrickHitTitle");
-
         yield return new WaitForSeconds(0.3f);
         if (!dead) {
             dead = true;
@@ -424,30 +422,30 @@ public class BirdMovement : MonoBehaviour {
         SoundGenerator.playSound(SoundGenerator.MENU);
         SoundGenerator.playSound(SoundGenerator.BUBBLEMULTIPLE);
         SoundGenerator.playSound(SoundGenerator.RANDOM_BONUS);
-        GameObject challenger = GameObject.Find("ButtonDailyChallenge");
-        GameObject coincont = GameObject.Find("UICoins");
-        challenger.GetComponent<Animation>().Play();
-        int RUN = Score.score;
-        int daily_coin_amount = RUN-7;
+        GameObject challengeButton = GameObject.Find("ButtonDailyChallenge");
+        GameObject coinContainer = GameObject.Find("UICoins");
+        challengeButton.GetComponent<Animation>().Play();
+        int runScore = Score.score;
+        int daily_coin_amount = runScore-7;
         if (daily_coin_amount < 0) {
             daily_coin_amount = 0;
         }
         for (int z = 0; z < daily_coin_amount; z++) {
             GameObject newCoin = Instantiate(GameObject.Find("uiCoin"),GameObject.Find("uiCoin").transform.position,Quaternion.identity);
-            newCoin.transform.parent = coincont.transform;
+            newCoin.transform.parent = coinContainer.transform;
             newCoin.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
         }
         // Throws every child of UICoins, including any coins already there, not only the new ones.
-        for (int k = 0; k < coincont.transform.childCount; k++) {
-            coincont.transform.GetChild(k).GetComponent<Rigidbody2D>().isKinematic = false;
-            coincont.transform.GetChild(k).GetComponent<ThrowMe>().enabled = true;
-            coincont.transform.GetChild(k).GetComponent<ThrowMe>().throwObject();
+        for (int k = 0; k < coinContainer.transform.childCount; k++) {
+            coinContainer.transform.GetChild(k).GetComponent<Rigidbody2D>().isKinematic = false;
+            coinContainer.transform.GetChild(k).GetComponent<ThrowMe>().enabled = true;
+            coinContainer.transform.GetChild(k).GetComponent<ThrowMe>().throwObject();
         }
-        GameObject.Find("CoinVerificationText").GetComponent<Text>().text = "+" + RUN;
+        GameObject.Find("CoinVerificationText").GetComponent<Text>().text = "+" + runScore;
         GameObject.Find("CoinVerificationText").GetComponent<Animation>().Play();
         GameObject.Find("BonusText").GetComponent<Animation>().Play();
         Debug.Log("Open Daily Challenge button pressed");
-        DBManager.IncreaseFunds(CoinScript.COIN_PREFS,RUN);
+        DBManager.IncreaseFunds(CoinScript.COIN_PREFS,runScore);
         Score.refreshCoinAmount();
     }
 

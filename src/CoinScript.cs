@@ -13,7 +13,7 @@ public class CoinScript : MonoBehaviour {
     public GameObject coinVanishSparkle;
     float maxDistanceDelta = 0.85f;
     private float minimumDistanceDelta = 0.45f;
-    private float maxDistanceDeltaIncrease = 0.002f;
+    private float maxDistanceDeltaDecrease = 0.002f;
     public int coinValue = 1;
 
 	// Use this for initialization
@@ -27,7 +27,7 @@ public class CoinScript : MonoBehaviour {
             // The step shrinks by 0.002 each frame from 0.85 down to just under 0.45, about 200
             // frames.
             if (maxDistanceDelta > minimumDistanceDelta) {
-                maxDistanceDelta -= maxDistanceDeltaIncrease;
+                maxDistanceDelta -= maxDistanceDeltaDecrease;
             }
             // This checks that one more step would not move it, meaning the parent has reached the
             // target. Funds are credited only then, once, because the parent is destroyed.

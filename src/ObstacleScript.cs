@@ -159,10 +159,10 @@ public class ObstacleScript : MonoBehaviour {
 		ChallengeScript.addAmount();
 		Vector3 pos = transform.position;
 		pos.y += 1.5f;
-		GameObject a = Instantiate(challengeOneUp, pos, Quaternion.identity);
-		Destroy(a.GetComponent<ChallengeScript>());
-		a.GetComponent<TextMesh>().text = ChallengeScript.ACT_AMOUNT+"/"+ChallengeScript.ACT_MAX_AMOUNT;
-		a.GetComponent<DestroyMeFadeOutText>().enabled = true;
+		GameObject oneUp = Instantiate(challengeOneUp, pos, Quaternion.identity);
+		Destroy(oneUp.GetComponent<ChallengeScript>());
+		oneUp.GetComponent<TextMesh>().text = ChallengeScript.ACT_AMOUNT+"/"+ChallengeScript.ACT_MAX_AMOUNT;
+		oneUp.GetComponent<DestroyMeFadeOutText>().enabled = true;
 		// On completion the reward is 20–41 coins, since an int Random.Range excludes 42. It is
 		// shown 9 units up, centred horizontally on screen.
 		if (ChallengeScript.ACT_AMOUNT >= ChallengeScript.ACT_MAX_AMOUNT) {
@@ -173,12 +173,12 @@ public class ObstacleScript : MonoBehaviour {
 			Vector3 pos2 = transform.position;
 			pos2.x = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f, 0, 0)).x;
 			pos2.y += 9.0f;
-			GameObject b = Instantiate(textBiggerAndFadeOut, pos2, Quaternion.identity);
-			b.GetComponent<Animator>().enabled = true;
-			b.GetComponent<DestroyMe>().enabled = true;
-			b.transform.GetChild(0).gameObject.GetComponent<Animator>().enabled = true;
+			GameObject completedText = Instantiate(textBiggerAndFadeOut, pos2, Quaternion.identity);
+			completedText.GetComponent<Animator>().enabled = true;
+			completedText.GetComponent<DestroyMe>().enabled = true;
+			completedText.transform.GetChild(0).gameObject.GetComponent<Animator>().enabled = true;
 			int amount = Random.Range(20, 42);
-			b.GetComponent<TextMesh>().text = "CHALLENGE\nCOMPLETED\n"+amount+" COINS";
+			completedText.GetComponent<TextMesh>().text = "CHALLENGE\nCOMPLETED\n"+amount+" COINS";
 			// Five coins are spawned but only the fifth carries the reward; the rest are worth 0.
 			// Each is half size, has its collider off and starts activated.
 			for(int i = 0; i<5; i++){
@@ -186,14 +186,14 @@ public class ObstacleScript : MonoBehaviour {
 				// value - value + 2*value gives an offset per axis between -1 and 3.
 				pos_.x = pos_.x+Random.value-Random.value+Random.value*2.0f;
 				pos_.y = pos_.y+Random.value-Random.value+Random.value*2.0f;
-				GameObject c = Instantiate(coin, pos_ , Quaternion.identity);
-				c.transform.GetChild(0).GetComponent<CoinScript>().coinValue = 0;
+				GameObject newCoin = Instantiate(coin, pos_ , Quaternion.identity);
+				newCoin.transform.GetChild(0).GetComponent<CoinScript>().coinValue = 0;
 				if(i == 4){
-					c.transform.GetChild(0).GetComponent<CoinScript>().coinValue = amount;
+					newCoin.transform.GetChild(0).GetComponent<CoinScript>().coinValue = amount;
 				}
-				c.transform.localScale = new Vector3(0.5f, 0.5f, 1.0f);
-				c.transform.GetChild(0).GetComponent<CoinScript>().activated = true;
-				c.transform.GetChild(0).GetComponent<PolygonCollider2D>().enabled = false; 
+				newCoin.transform.localScale = new Vector3(0.5f, 0.5f, 1.0f);
+				newCoin.transform.GetChild(0).GetComponent<CoinScript>().activated = true;
+				newCoin.transform.GetChild(0).GetComponent<PolygonCollider2D>().enabled = false; 
 			}
 		}
 	}

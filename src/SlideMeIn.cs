@@ -32,13 +32,13 @@ public class SlideMeIn : MonoBehaviour {
             if (!slidedIn)
             {
                 slidingTime -= Time.deltaTime;
-                Vector3 schiebenach = gameObject.transform.position;
+                Vector3 pos = gameObject.transform.position;
 
                 // The ratio runs from 1 to below 0, so y moves from fromY to toY. Lerp clamps the
                 // negative end at toY.
-                schiebenach.y = Mathf.Lerp(toY, fromY, slidingTime / slidingTimeMax);
+                pos.y = Mathf.Lerp(toY, fromY, slidingTime / slidingTimeMax);
 
-                gameObject.transform.position = schiebenach;
+                gameObject.transform.position = pos;
 
                 if (slidingTime < 0.0f)
                 {
