@@ -167,7 +167,7 @@ public class SwipeInput : MonoBehaviour {
 			Debug.LogError("Dev:"+e.Message);
 			// With no "Skins" entry, only the plain ball gets the default sprite; the double-ball
 			// children keep their prefab sprites.
-			thrownObjects[0].GetComponent<SpriteRenderer>().sprite=skins[0];
+			thrownObjects[POWERUP_NOPOWERUP].GetComponent<SpriteRenderer>().sprite=skins[0];
 		}
 
 		try {
@@ -237,11 +237,11 @@ public class SwipeInput : MonoBehaviour {
 
 	//Set ballsprites
 	private void setBallSprites(int skinNo){
-		// thrownObjects[1] must have at least two children with SpriteRenderers, one for each ball
-		// of the double-ball prefab.
-		thrownObjects[0].GetComponent<SpriteRenderer>().sprite=skins[skinNo];
-		thrownObjects[1].transform.GetChild(0).GetComponent<SpriteRenderer>().sprite=skins[skinNo];
-		thrownObjects[1].transform.GetChild(1).GetComponent<SpriteRenderer>().sprite=skins[skinNo];
+		// thrownObjects[POWERUP_DOUBLEBALL] must have at least two children with SpriteRenderers,
+		// one for each ball of the double-ball prefab.
+		thrownObjects[POWERUP_NOPOWERUP].GetComponent<SpriteRenderer>().sprite=skins[skinNo];
+		thrownObjects[POWERUP_DOUBLEBALL].transform.GetChild(0).GetComponent<SpriteRenderer>().sprite=skins[skinNo];
+		thrownObjects[POWERUP_DOUBLEBALL].transform.GetChild(1).GetComponent<SpriteRenderer>().sprite=skins[skinNo];
 	}
 
 	private void Update(){
